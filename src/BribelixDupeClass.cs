@@ -25,7 +25,7 @@ namespace DuplicateClasses
 
         // Duplicate class actor instead.
         [HarmonyPatch(typeof(Roster), nameof(Roster.GetRosterEntryByActorGuid))]
-        public class Roster_GetRosterEntryByGuid
+        public class Roster_GetRosterEntryByActorGuid
         {
             [HarmonyPostfix]
             public static void Postfix(Roster __instance, ref RosterEntry __result)
